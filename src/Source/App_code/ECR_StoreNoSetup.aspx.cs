@@ -11,9 +11,7 @@ using DevExpress.Web.ASPxGridView;
 using DevExpress.Web.Data;
 using DevExpress.Web.ASPxGridView.Export;
 using System.Data.SqlClient;
-using DevExpress.Web.ASPxGridView.Rendering;
 using DevExpress.Web.ASPxEditors;
-using DevExpress.Data.Filtering;
 
 public partial class ECR_StoreNoSetup : System.Web.UI.Page
 {
