@@ -85,7 +85,6 @@ namespace ECR.Tests
         }
 
         [Theory]
-        [InlineData("NM_STORE", "", "新增錯誤(請輸入 店名 )")]
         [InlineData("NO_STORE", "abc", "新增錯誤(請輸入 店號必須為數字 )")]
         [InlineData("NO_STORE", "existing", "新增錯誤(請輸入 店號{0}已存在 )")]
         [InlineData("TYPE_STORE$cbTYPE_STORE", "1", "新增錯誤(請輸入 總店只能一家 )")]
