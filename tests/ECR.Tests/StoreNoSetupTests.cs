@@ -125,6 +125,9 @@ namespace ECR.Tests
             string first = Site.NewStoreNo(), second = Site.NewStoreNo();
             Site.InsertStore(first, "甲店", "2", "0", "台北營業所");
             Site.InsertStore(second, "乙店", "2", "1", "高雄營業所");
+            if (Convert.ToInt32(Site.Execute("SELECT COUNT(*) FROM POS_STORE WHERE TYPE_STORE = '1'")) == 0)
+                Site.InsertStore(Site.NewStoreNo(), "總店", "1", "0", "台北營業所");
+            string head = (string)Site.Execute("SELECT NO_STORE FROM POS_STORE WHERE TYPE_STORE = '1'");
             Site site = Site.SignIn("admin", "系統管理者");
 
             site.Command("Edit|" + site.RowOf(second));
@@ -147,6 +150,18 @@ namespace ECR.Tests
 
             Assert.Equal("修改錯誤(請輸入 店名 )", site.RowError);
             Assert.Equal("乙店改", Site.Execute("SELECT NM_STORE FROM POS_STORE WHERE NO_STORE = @p0", second));
+
+            site.Command("Cancel");
+            site.Command("Edit|" + site.RowOf(head));
+            site.Command("Update", new Dictionary<string, string> { { E + "NM_STORE", "總店" + second } });
+
+            Assert.Equal("", site.RowError);
+            Assert.Equal("總店" + second, Site.Execute("SELECT NM_STORE FROM POS_STORE WHERE NO_STORE = @p0", head));
+
+            site.Command("Edit|" + site.RowOf(first));
+            site.Command("Update", new Dictionary<string, string> { { E + "TYPE_STORE$cbTYPE_STORE", "1" } });
+
+            Assert.Equal("修改錯誤(請輸入 總店只能一家 )", site.RowError);
         }
 
         [Fact]

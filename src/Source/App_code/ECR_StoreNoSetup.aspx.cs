@@ -581,7 +581,7 @@ public partial class ECR_StoreNoSetup : System.Web.UI.Page
         }
         else if (thisSystem.ISDBNULLT(e.NewValues["TYPE_STORE"]) == "1")
         {
-            int STORE_CNT = thisSystem.CheckTYPE_STORE();
+            int STORE_CNT = thisSystem.CheckTYPE_STORE(gridView.IsNewRowEditing ? "" : thisSystem.ISDBNULLT(e.NewValues["NO_STORE"]));
             if (STORE_CNT>0)
             {
                 AddError(e.Errors, gridView.Columns["NO_STORE"], "總店只能一家");

@@ -36,11 +36,11 @@ namespace mainlib
         }
 
         /// <summary>
-        /// 總店(TYPE_STORE 1)的家數
+        /// 該店號以外的總店(TYPE_STORE 1)家數
         /// </summary>
-        public int CheckTYPE_STORE()
+        public int CheckTYPE_STORE(string no)
         {
-            return Convert.ToInt32(ExecuteScalar("SELECT COUNT(*) FROM POS_STORE WHERE TYPE_STORE = '1'"));
+            return Convert.ToInt32(ExecuteScalar("SELECT COUNT(*) FROM POS_STORE WHERE TYPE_STORE = '1' AND NO_STORE <> @p0", no));
         }
 
         /// <summary>
